@@ -1,0 +1,168 @@
+// Stand-in for Boo's runtime helpers (Boo.Lang.Runtime.RuntimeServices), which NuGet does not
+// serve. Only the members that the compiled UnityScript calls, doing their work on boxed values.
+using System;
+using System.Collections;
+using UnityScript.Lang;
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		/// <summary>Numbers compare by value whatever their boxed type; anything else by Equals.</summary>
+		public static bool EqualityOperator(object lhs, object rhs)
+		{
+			if (lhs == null || rhs == null)
+			{
+				return lhs == rhs;
+			}
+			if (IsNumber(lhs) && IsNumber(rhs))
+			{
+				return Convert.ToDouble(lhs) == Convert.ToDouble(rhs);
+			}
+			return lhs.Equals(rhs);
+		}
+		
+		/// <summary>
+		/// Addition with a string on either side joins text. Otherwise the numbers are worked in
+		/// the widest of the two types: int with int stays int, a float makes it float.
+		/// </summary>
+		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
+		{
+			if (operatorName == "op_Addition" && (lhs is string || rhs is string))
+			{
+				return string.Empty + lhs + rhs;
+			}
+			double a = Convert.ToDouble(lhs);
+			double b = Convert.ToDouble(rhs);
+			switch (operatorName)
+			{
+			case "op_LessThan":
+				return a < b;
+			case "op_LessThanOrEqual":
+				return a <= b;
+			case "op_GreaterThan":
+				return a > b;
+			case "op_GreaterThanOrEqual":
+				return a >= b;
+			}
+			Type type = Widest(lhs.GetType(), rhs.GetType());
+			if (type == typeof(int))
+			{
+				int x = (int) a;
+				int y = (int) b;
+				switch (operatorName)
+				{
+				case "op_Addition":
+					return x + y;
+				case "op_Subtraction":
+					return x - y;
+				case "op_Multiply":
+					return x * y;
+				case "op_Division":
+					return x / y;
+				}
+			}
+			else
+			{
+				double result;
+				switch (operatorName)
+				{
+				case "op_Addition":
+					result = a + b;
+					break;
+				case "op_Subtraction":
+					result = a - b;
+					break;
+				case "op_Multiply":
+					result = a * b;
+					break;
+				case "op_Division":
+					result = a / b;
+					break;
+				default:
+					throw new MissingMethodException(operatorName);
+				}
+				return Convert.ChangeType(result, type);
+			}
+			throw new MissingMethodException(operatorName);
+		}
+		
+		public static bool ToBool(object value)
+		{
+			if (value == null)
+			{
+				return false;
+			}
+			if (value is bool)
+			{
+				return (bool) value;
+			}
+			if (IsNumber(value))
+			{
+				return Convert.ToDouble(value) != 0;
+			}
+			return true;
+		}
+		
+		/// <summary>Indexes the target, or the member of it named, with the given indexes.</summary>
+		public static object GetSlice(object target, string name, object[] args)
+		{
+			if (name != string.Empty)
+			{
+				target = UnityRuntimeServices.GetProperty(target, name);
+			}
+			Array array = target as Array;
+			if (array != null)
+			{
+				return array.GetValue(Array.ConvertAll(args, Convert.ToInt32));
+			}
+			if (target is IList)
+			{
+				return ((IList) target)[Convert.ToInt32(args[0])];
+			}
+			return ((IDictionary) target)[args[0]];
+		}
+		
+		public static object Coerce(object value, Type toType)
+		{
+			if (value == null || toType.IsInstanceOfType(value))
+			{
+				return value;
+			}
+			return Convert.ChangeType(value, toType);
+		}
+		
+		public static int UnboxInt32(object value)
+		{
+			return Convert.ToInt32(value);
+		}
+		
+		public static bool UnboxBoolean(object value)
+		{
+			return Convert.ToBoolean(value);
+		}
+		
+		public static string op_Addition(string lhs, string rhs)
+		{
+			return lhs + rhs;
+		}
+		
+		private static bool IsNumber(object value)
+		{
+			return value is int || value is float || value is double || value is long || value is short || value is byte;
+		}
+		
+		private static Type Widest(Type a, Type b)
+		{
+			if (a == typeof(double) || b == typeof(double))
+			{
+				return typeof(double);
+			}
+			if (a == typeof(float) || b == typeof(float))
+			{
+				return typeof(float);
+			}
+			return typeof(int);
+		}
+	}
+}
