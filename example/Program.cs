@@ -8,9 +8,27 @@ public static class Program
 {
 	public static void Main()
 	{
+		MakeGameManager();
+		MakeIntro();
+		Application.loadedLevelName = "intro";
+		int frames = 0;
+		while (Application.loadedLevelName != "mainmenu")
+		{
+			Host.Step(1 / 60f);
+			frames++;
+		}
+		Console.WriteLine("Scene \"" + Application.loadedLevelName + "\" loaded after " + frames + " frames (" + Time.time.ToString("0.00") + "s); music track \"" + GameManagerScript.gameMusic.audio.clip.name + "\".");
+	}
+	
+	public static GameObject MakeGameManager()
+	{
 		GameObject manager = Host.Make("GameManager", null, typeof(GameManagerScript), typeof(SteamManager));
 		Host.Make("GameMusic", manager.transform, typeof(AudioSource), typeof(GameMusicScript));
-		
+		return manager;
+	}
+	
+	public static GameObject MakeIntro()
+	{
 		GameObject intro = Host.Make("Intro", null, typeof(IntroTitleScript));
 		GameObject bigText = Host.Make("BigText", intro.transform, typeof(GUIText));
 		Host.Make("SmallText", bigText.transform, typeof(GUIText));
@@ -22,14 +40,6 @@ public static class Program
 		Host.Make("Loading", null);
 		Host.Make("blackness", null, typeof(Renderer));
 		Host.Make("purpleness", null, typeof(Renderer));
-		
-		Application.loadedLevelName = "intro";
-		int frames = 0;
-		while (Application.loadedLevelName != "mainmenu")
-		{
-			Host.Step(1 / 60f);
-			frames++;
-		}
-		Console.WriteLine("Scene \"" + Application.loadedLevelName + "\" loaded after " + frames + " frames (" + Time.time.ToString("0.00") + "s); music track \"" + GameManagerScript.gameMusic.audio.clip.name + "\".");
+		return intro;
 	}
 }

@@ -32,9 +32,17 @@ public static class World
 	/// </summary>
 	public static GameObject StartGame()
 	{
-		GameObject manager = Host.Make("GameManager", null, typeof(GameManagerScript), typeof(SteamManager));
-		Host.Make("GameMusic", manager.transform, typeof(AudioSource), typeof(GameMusicScript));
+		GameObject manager = Program.MakeGameManager();
 		Host.Step(0.1f);
 		return manager;
+	}
+	
+	/// <summary>
+	/// A key or button held for one frame and let go in the next.
+	/// </summary>
+	public static void Press(object key)
+	{
+		Host.Step(0.1f, key);
+		Host.Step(0.1f);
 	}
 }
