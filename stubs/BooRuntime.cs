@@ -1,7 +1,6 @@
 // Stand-in for Boo's runtime helpers (Boo.Lang.Runtime.RuntimeServices), which NuGet does not
 // serve. Only the members that the compiled UnityScript calls, doing their work on boxed values.
 using System;
-using System.Collections;
 using UnityScript.Lang;
 
 namespace Boo.Lang.Runtime
@@ -23,8 +22,8 @@ namespace Boo.Lang.Runtime
 		}
 		
 		/// <summary>
-		/// Addition with a string on either side joins text. Otherwise the numbers are worked in
-		/// the widest of the two types: int with int stays int, a float makes it float.
+		/// Addition with a string on either side joins text. Otherwise int with int stays int
+		/// (division drops the fraction) and any other pair of numbers gives a float.
 		/// </summary>
 		public static object InvokeBinaryOperator(string operatorName, object lhs, object rhs)
 		{
@@ -40,13 +39,10 @@ namespace Boo.Lang.Runtime
 				return a < b;
 			case "op_LessThanOrEqual":
 				return a <= b;
-			case "op_GreaterThan":
-				return a > b;
 			case "op_GreaterThanOrEqual":
 				return a >= b;
 			}
-			Type type = Widest(lhs.GetType(), rhs.GetType());
-			if (type == typeof(int))
+			if (lhs is int && rhs is int)
 			{
 				int x = (int) a;
 				int y = (int) b;
@@ -64,25 +60,25 @@ namespace Boo.Lang.Runtime
 			}
 			else
 			{
-				double result;
+				float result;
 				switch (operatorName)
 				{
 				case "op_Addition":
-					result = a + b;
+					result = (float) (a + b);
 					break;
 				case "op_Subtraction":
-					result = a - b;
+					result = (float) (a - b);
 					break;
 				case "op_Multiply":
-					result = a * b;
+					result = (float) (a * b);
 					break;
 				case "op_Division":
-					result = a / b;
+					result = (float) (a / b);
 					break;
 				default:
 					throw new MissingMethodException(operatorName);
 				}
-				return Convert.ChangeType(result, type);
+				return result;
 			}
 			throw new MissingMethodException(operatorName);
 		}
@@ -104,23 +100,14 @@ namespace Boo.Lang.Runtime
 			return true;
 		}
 		
-		/// <summary>Indexes the target, or the member of it named, with the given indexes.</summary>
+		/// <summary>Indexes the target array, or the member of it named, with the given indexes.</summary>
 		public static object GetSlice(object target, string name, object[] args)
 		{
 			if (name != string.Empty)
 			{
 				target = UnityRuntimeServices.GetProperty(target, name);
 			}
-			Array array = target as Array;
-			if (array != null)
-			{
-				return array.GetValue(Array.ConvertAll(args, Convert.ToInt32));
-			}
-			if (target is IList)
-			{
-				return ((IList) target)[Convert.ToInt32(args[0])];
-			}
-			return ((IDictionary) target)[args[0]];
+			return ((Array) target).GetValue(Array.ConvertAll(args, Convert.ToInt32));
 		}
 		
 		public static object Coerce(object value, Type toType)
@@ -149,20 +136,7 @@ namespace Boo.Lang.Runtime
 		
 		private static bool IsNumber(object value)
 		{
-			return value is int || value is float || value is double || value is long || value is short || value is byte;
-		}
-		
-		private static Type Widest(Type a, Type b)
-		{
-			if (a == typeof(double) || b == typeof(double))
-			{
-				return typeof(double);
-			}
-			if (a == typeof(float) || b == typeof(float))
-			{
-				return typeof(float);
-			}
-			return typeof(int);
+			return value is int || value is float || value is double;
 		}
 	}
 }

@@ -49,11 +49,6 @@ namespace UnityEngine
 			scene.Add(this);
 		}
 		
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-		
 		public bool activeSelf
 		{
 			get { return active; }
@@ -180,11 +175,7 @@ namespace UnityEngine
 		}
 	}
 	
-	public class Behaviour : Component
-	{
-	}
-	
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool started;
 	}
@@ -276,7 +267,7 @@ namespace UnityEngine
 	/// <summary>
 	/// There is no sound device: the source records what it played.
 	/// </summary>
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		public bool mute;
@@ -306,7 +297,7 @@ namespace UnityEngine
 		}
 	}
 	
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public static Camera main
 		{
@@ -328,12 +319,12 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 	
-	public class GUIText : Behaviour
+	public class GUIText : Component
 	{
 		public Color color = Color.white;
 	}
 	
-	public class GUITexture : Behaviour
+	public class GUITexture : Component
 	{
 		public Color color = Color.white;
 		public Rect pixelInset;
