@@ -76,10 +76,12 @@ public class LevelPieceTests
 		
 		GameManagerScript.classAudio.played.Clear();
 		GameManagerScript.playStoreBellsSound();
+		Host.Step(4.9f);
 		GameManagerScript.playStoreBellsSound();
-		Host.Step(5.1f);
+		Host.Step(0.2f);
 		UnityEngine.Random.seed = 10;
 		GameManagerScript.playKilledByDropSound();
+		UnityEngine.Random.seed = 10;
 		GameManagerScript.playKilledByDropSound();
 		Host.Step(5.1f);
 		UnityEngine.Random.seed = 1;

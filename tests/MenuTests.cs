@@ -128,6 +128,9 @@ public class MenuTests
 		World.Press(KeyCode.Return);
 		Assert.Equal(1600, Screen.width);
 		Assert.Equal("resolution\n1600x900", Label(0));
+		World.Press(KeyCode.RightArrow);
+		World.Press(KeyCode.RightArrow);
+		Assert.Equal("resolution\n1920x1080*", Label(0));
 		World.Press(KeyCode.UpArrow);
 		Assert.Equal(0, options.offsetTarget.y);
 		
