@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -83,7 +84,6 @@ public class SteamManager : MonoBehaviour
 		if ((old | data) != old)
 		{
 			levelData[level] = old | data;
-			levelTime[level] = GetLevelTimeForLevel(level);
 			unsaved = true;
 		}
 	}
@@ -96,7 +96,6 @@ public class SteamManager : MonoBehaviour
 		if (time < GetLevelTimeForLevel(level))
 		{
 			levelTime[level] = time;
-			levelData[level] = GetLevelDataForLevel(level);
 			unsaved = true;
 		}
 	}
@@ -140,9 +139,9 @@ public class SteamManager : MonoBehaviour
 			return;
 		}
 		List<string> lines = new List<string>();
-		foreach (KeyValuePair<string, int> level in levelData)
+		foreach (string level in levelData.Keys.Union(levelTime.Keys))
 		{
-			lines.Add("level\t" + level.Key + "\t" + level.Value + "\t" + levelTime[level.Key]);
+			lines.Add("level\t" + level + "\t" + GetLevelDataForLevel(level) + "\t" + GetLevelTimeForLevel(level));
 		}
 		foreach (string secret in secrets)
 		{

@@ -42,45 +42,30 @@ namespace Boo.Lang.Runtime
 			case "op_GreaterThanOrEqual":
 				return a >= b;
 			}
+			double result;
+			switch (operatorName)
+			{
+			case "op_Addition":
+				result = a + b;
+				break;
+			case "op_Subtraction":
+				result = a - b;
+				break;
+			case "op_Multiply":
+				result = a * b;
+				break;
+			case "op_Division":
+				result = a / b;
+				break;
+			default:
+				throw new MissingMethodException(operatorName);
+			}
+			// The cast to int drops the fraction toward zero, as int division does.
 			if (lhs is int && rhs is int)
 			{
-				int x = (int) a;
-				int y = (int) b;
-				switch (operatorName)
-				{
-				case "op_Addition":
-					return x + y;
-				case "op_Subtraction":
-					return x - y;
-				case "op_Multiply":
-					return x * y;
-				case "op_Division":
-					return x / y;
-				}
+				return (int) result;
 			}
-			else
-			{
-				float result;
-				switch (operatorName)
-				{
-				case "op_Addition":
-					result = (float) (a + b);
-					break;
-				case "op_Subtraction":
-					result = (float) (a - b);
-					break;
-				case "op_Multiply":
-					result = (float) (a * b);
-					break;
-				case "op_Division":
-					result = (float) (a / b);
-					break;
-				default:
-					throw new MissingMethodException(operatorName);
-				}
-				return result;
-			}
-			throw new MissingMethodException(operatorName);
+			return (float) result;
 		}
 		
 		public static bool ToBool(object value)

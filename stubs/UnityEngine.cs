@@ -685,12 +685,12 @@ namespace UnityEngine
 		
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return held.Contains(key) && !before.Contains(key);
+			return Down(key);
 		}
 		
 		public static bool GetKeyUp(KeyCode key)
 		{
-			return !held.Contains(key) && before.Contains(key);
+			return Up(key);
 		}
 		
 		public static bool GetButton(string button)
@@ -700,12 +700,22 @@ namespace UnityEngine
 		
 		public static bool GetButtonDown(string button)
 		{
-			return held.Contains(button) && !before.Contains(button);
+			return Down(button);
 		}
 		
 		public static bool GetButtonUp(string button)
 		{
-			return !held.Contains(button) && before.Contains(button);
+			return Up(button);
+		}
+		
+		private static bool Down(object input)
+		{
+			return held.Contains(input) && !before.Contains(input);
+		}
+		
+		private static bool Up(object input)
+		{
+			return !held.Contains(input) && before.Contains(input);
 		}
 		
 		public static float GetAxis(string axis)
