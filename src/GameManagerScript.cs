@@ -443,22 +443,22 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static float getMouseSensitivity()
 	{
-		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", (float) 40);
+		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", (float) 20);
 		return GameManagerScript.sensitivity;
 	}
 	
 	public static void setMouseSensitivity(float s)
 	{
 		GameManagerScript.sensitivity = s;
-		// Values below 1 are raised to 1. Values above 500 are set to 300, not 500. NaN fails both
-		// comparisons and ends up as 300.
+		// Values below 1 are raised to 1 and values above 500 lowered to 500. NaN fails the first
+		// comparison and ends up as 1.
 		if (!(GameManagerScript.sensitivity >= 1))
 		{
 			GameManagerScript.sensitivity = 1;
 		}
 		if (!(GameManagerScript.sensitivity <= 500))
 		{
-			GameManagerScript.sensitivity = 300;
+			GameManagerScript.sensitivity = 500;
 		}
 		PlayerPrefs.SetFloat("sensitivity", GameManagerScript.sensitivity);
 	}
@@ -682,7 +682,6 @@ public class GameManagerScript : MonoBehaviour
 		GameManagerScript.steamManager = gameObject.GetComponent("SteamManager");
 		InputScript.Initialize();
 		GameManagerScript.currentWorld = PlayerPrefs.GetString("currentWorld", "city");
-		// This default of 20 differs from the default of 40 used in getMouseSensitivity.
 		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", (float) 20);
 		GameManagerScript.slutchSound = (AudioClip)(object) Resources.Load("slutch", typeof(AudioClip));
 		GameManagerScript.unfreezeSound = (AudioClip)(object) Resources.Load("crackle", typeof(AudioClip));
@@ -707,7 +706,7 @@ public class GameManagerScript : MonoBehaviour
 		// -1 is the Unity setting for no frame cap.
 		Application.targetFrameRate = PlayerPrefs.GetInt("targetframerate", -1);
 		QualitySettings.vSyncCount = PlayerPrefs.GetInt("vsync", 1);
-		QualitySettings.antiAliasing = PlayerPrefs.GetInt("aa", 2);
+		QualitySettings.antiAliasing = PlayerPrefs.GetInt("aa", 8);
 		AudioSource sfxSource;
 		int muted;
 		sfxSource = GameManagerScript.classAudio;
@@ -790,8 +789,8 @@ public class GameManagerScript : MonoBehaviour
 			{
 				GameManagerScript.toWorldMenu = true;
 				// Progress is reported in stars out of three per level, for example 45 of 60 for a
-				// 20-level world.
-				UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.currentWorld.ToUpper()), RuntimeServices.InvokeBinaryOperator("op_Multiply", ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.currentWorld], 3), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"), 3)}, typeof(MonoBehaviour));
+				// 20-level world with 45 stars.
+				UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.currentWorld.ToUpper()), ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.currentWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"), 3)}, typeof(MonoBehaviour));
 				// currentWorld moves on before the menu loads, so the menu opens on the next
 				// world. For mountains it stays on mountains.
 				GameManagerScript.currentWorld = GameManagerScript.getNextWorldForWorld(GameManagerScript.currentWorld);
@@ -1093,7 +1092,7 @@ public class GameManagerScript : MonoBehaviour
 					GameManagerScript.celebrateWorld = world;
 					UnityRuntimeServices.Update(worldEnumerator, world);
 					Debug.Log((object) RuntimeServices.op_Addition("Star Earned : ", GameManagerScript.celebrateWorld));
-					UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.celebrateWorld.ToUpper()), RuntimeServices.InvokeBinaryOperator("op_Multiply", ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.celebrateWorld], 3), RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.celebrateWorld], "Length"), 3)}, typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.celebrateWorld.ToUpper()), ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.celebrateWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.celebrateWorld], "Length"), 3)}, typeof(MonoBehaviour));
 				}
 				// A world unlock is celebrated once, on the call where the completed count first
 				// reaches the world's progress count. For example, with city at 11, going from 10

@@ -149,7 +149,7 @@ public class GameManagerTests
 		Assert.Equal(22, GameManagerScript.getWorldCompletionCount("forest"));
 		Assert.Equal(7f, Steam.stats["WORLD_FOREST"]);
 		Assert.Equal(100f, Steam.stats["STARS_FOREST"]);
-		Assert.EndsWith("/66", Steam.progress["ACH_FOREST"]);
+		Assert.Equal("66/66", Steam.progress["ACH_FOREST"]);
 		GameManagerScript.checkAndAwardAchievements();
 		Assert.Equal(new[]{"ACH_FOREST"}, Steam.achievements);
 		

@@ -146,8 +146,8 @@ public class MenuTests
 		Assert.Equal("vsync off", Label(2));
 		World.Press(KeyCode.DownArrow);
 		World.Press(KeyCode.RightArrow);
-		Assert.Equal(4, PlayerPrefs.GetInt("aa", -1));
-		Assert.Equal("4x AA", Label(3));
+		Assert.Equal(2, PlayerPrefs.GetInt("aa", -1));
+		Assert.Equal("2x AA", Label(3));
 		World.Press(KeyCode.DownArrow);
 		World.Press(KeyCode.RightArrow);
 		Assert.Equal(30, Application.targetFrameRate);
@@ -164,8 +164,8 @@ public class MenuTests
 		Assert.Equal("input config\nAZERTY", Label(5));
 		World.Press(KeyCode.DownArrow);
 		Hold(KeyCode.RightArrow, 5);
-		Assert.Equal(42, GameManagerScript.getMouseSensitivity(), 3);
-		Assert.Equal("sensitivity\n42", Label(6));
+		Assert.Equal(22, GameManagerScript.getMouseSensitivity(), 3);
+		Assert.Equal("sensitivity\n22", Label(6));
 		World.Press(KeyCode.DownArrow);
 		World.Press(KeyCode.RightArrow);
 		Assert.Equal(-1, PlayerPrefs.GetInt("mousePotential", 0));

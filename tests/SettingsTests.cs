@@ -11,7 +11,7 @@ public class SettingsTests
 	[Fact]
 	public void SensitivityIsSavedWithinItsBounds()
 	{
-		Assert.Equal(40, GameManagerScript.getMouseSensitivity());
+		Assert.Equal(20, GameManagerScript.getMouseSensitivity());
 		GameManagerScript.setMouseSensitivity(55.5f);
 		Assert.Equal(55.5f, PlayerPrefs.GetFloat("sensitivity", 0));
 		Assert.Equal(55.5f, GameManagerScript.getMouseSensitivity());
@@ -19,8 +19,8 @@ public class SettingsTests
 		Assert.Equal(1, GameManagerScript.getMouseSensitivity());
 		GameManagerScript.setMouseSensitivity(500);
 		Assert.Equal(500, GameManagerScript.getMouseSensitivity());
-		GameManagerScript.setMouseSensitivity(501);
-		Assert.Equal(300, GameManagerScript.getMouseSensitivity());
+		GameManagerScript.setMouseSensitivity(812);
+		Assert.Equal(500, GameManagerScript.getMouseSensitivity());
 	}
 	
 	[Fact]
