@@ -60,11 +60,13 @@ public class GameManagerTests
 		
 		GameManagerScript.toWorldMenu = false;
 		GameManagerScript.loadLevel("thewaydown");
+		GameManagerScript.updateDataForCurrentLevel(3);
+		GameManagerScript.checkWorldCompletion();
 		Assert.True(GameManagerScript.gotoNextLevel());
 		Assert.Equal("mainmenu", Application.loadedLevelName);
 		Assert.Equal("village", GameManagerScript.currentWorld);
 		Assert.True(GameManagerScript.toWorldMenu);
-		Assert.Equal("0/60", Steam.progress["ACH_CITY"]);
+		Assert.Equal("2/60", Steam.progress["ACH_CITY"]);
 		
 		GameManagerScript.currentWorld = "mountains";
 		GameManagerScript.loadLevel("tolovelyplanet");
