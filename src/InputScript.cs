@@ -455,7 +455,7 @@ public class InputScript : MonoBehaviour
 				a = Input.GetKeyUp(customKeyRestart);
 				break;
 			default:
-				a = Input.GetButtonUp("Back");
+				a = Input.GetButtonUp("Restart");
 				break;
 			}
 		}

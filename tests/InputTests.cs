@@ -74,6 +74,13 @@ public class InputTests
 		Assert.True(InputScript.GetJumpKey());
 		Host.Step(0.1f);
 		Assert.True(InputScript.GetRestartKeyUp());
+		
+		GameManagerScript.currentControlPreset = (ControlPreset) 5;
+		Host.Step(0.1f, "Back");
+		Host.Step(0.1f, "Restart");
+		Assert.False(InputScript.GetRestartKeyUp());
+		Host.Step(0.1f);
+		Assert.True(InputScript.GetRestartKeyUp());
 	}
 	
 	[Fact]
