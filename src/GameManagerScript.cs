@@ -114,56 +114,56 @@ public class GameManagerScript : MonoBehaviour
 	{
 		worldLevelHashtable = new Hashtable();
 		worldCompletionHashtable = new Hashtable();
-		((IDictionary) worldCompletionHashtable).Add((object) "city", (object) 0);
-		((IDictionary) worldCompletionHashtable).Add((object) "village", (object) 0);
-		((IDictionary) worldCompletionHashtable).Add((object) "forest", (object) 0);
-		((IDictionary) worldCompletionHashtable).Add((object) "swamp", (object) 0);
-		((IDictionary) worldCompletionHashtable).Add((object) "mountains", (object) 0);
+		worldCompletionHashtable.Add("city", 0);
+		worldCompletionHashtable.Add("village", 0);
+		worldCompletionHashtable.Add("forest", 0);
+		worldCompletionHashtable.Add("swamp", 0);
+		worldCompletionHashtable.Add("mountains", 0);
 		worldProgressCountHashtable = new Hashtable();
 		worldProgressCountHashtable = new Hashtable();
-		((IDictionary) worldProgressCountHashtable).Add((object) "city", (object) 11);
-		((IDictionary) worldProgressCountHashtable).Add((object) "village", (object) 11);
-		((IDictionary) worldProgressCountHashtable).Add((object) "forest", (object) 16);
-		((IDictionary) worldProgressCountHashtable).Add((object) "swamp", (object) 17);
-		((IDictionary) worldProgressCountHashtable).Add((object) "mountains", (object) 100);
+		worldProgressCountHashtable.Add("city", 11);
+		worldProgressCountHashtable.Add("village", 11);
+		worldProgressCountHashtable.Add("forest", 16);
+		worldProgressCountHashtable.Add("swamp", 17);
+		worldProgressCountHashtable.Add("mountains", 100);
 		worldCompletionCountHashtable = new Hashtable();
-		((IDictionary) worldCompletionCountHashtable).Add((object) "city", (object) 0);
-		((IDictionary) worldCompletionCountHashtable).Add((object) "village", (object) 0);
-		((IDictionary) worldCompletionCountHashtable).Add((object) "forest", (object) 0);
-		((IDictionary) worldCompletionCountHashtable).Add((object) "swamp", (object) 0);
-		((IDictionary) worldCompletionCountHashtable).Add((object) "mountains", (object) 0);
+		worldCompletionCountHashtable.Add("city", 0);
+		worldCompletionCountHashtable.Add("village", 0);
+		worldCompletionCountHashtable.Add("forest", 0);
+		worldCompletionCountHashtable.Add("swamp", 0);
+		worldCompletionCountHashtable.Add("mountains", 0);
 		worldStarCountHashtable = new Hashtable();
-		((IDictionary) worldStarCountHashtable).Add((object) "city", (object) 0);
-		((IDictionary) worldStarCountHashtable).Add((object) "village", (object) 0);
-		((IDictionary) worldStarCountHashtable).Add((object) "forest", (object) 0);
-		((IDictionary) worldStarCountHashtable).Add((object) "swamp", (object) 0);
-		((IDictionary) worldStarCountHashtable).Add((object) "mountains", (object) 0);
+		worldStarCountHashtable.Add("city", 0);
+		worldStarCountHashtable.Add("village", 0);
+		worldStarCountHashtable.Add("forest", 0);
+		worldStarCountHashtable.Add("swamp", 0);
+		worldStarCountHashtable.Add("mountains", 0);
 		string[] cityLevels;
 		cityLevels = new[]{"jumping", "shooting", "straightshooting", "twotier", "corridors", "strafeshooting", "roomclear", "twovertical", "balcony", "newgarden", "tight", "newfishmarket", "restaurant", "crawlyway", "tootight", "citysteps", "newcatwalk", "spiraldrop1", "hotel", "thewaydown"};
-		((IDictionary) worldLevelHashtable).Add((object) "city", (object) cityLevels);
+		worldLevelHashtable.Add("city", cityLevels);
 		string[] villageLevels;
 		villageLevels = new[]{"jumpad", "choice", "elevation", "fork1", "jumptest", "bombsquad", "fork2", "trip1", "eitherside", "platformer1", "vantagepoint", "fork3", "oneeighty", "bounce", "pingpong", "smallgallery", "straighthop", "plato", "reversi1", "verticalchase"};
-		((IDictionary) worldLevelHashtable).Add((object) "village", (object) villageLevels);
+		worldLevelHashtable.Add("village", villageLevels);
 		string[] forestLevels;
 		forestLevels = new[]{"torpedointro", "forestintro", "mountain", "uturn", "deepdrop", "thepass", "passage", "reversi", "gallery2", "dirty", "forestjump", "forestdrop", "bungee", "homingfield", "courtyard", "ninefire", "hominggame", "hominggallery", "mustparryhard", "tightrun", "heliintro", "juggling"};
-		((IDictionary) worldLevelHashtable).Add((object) "forest", (object) forestLevels);
+		worldLevelHashtable.Add("forest", forestLevels);
 		string[] swampLevels;
 		swampLevels = new[]{"portals", "stareintro", "sidedrop", "darktight", "spiraldrop2", "catwalk2", "darkbalcony", "darkpassage", "darkhotel", "eighttier", "darkmountain", "dribble", "cliffhanger", "cliffhanger2", "distract", "darkfishmarket", "straightfire", "graph", "bridged2", "bringtherain", "darkreversi", "bridged"};
-		((IDictionary) worldLevelHashtable).Add((object) "swamp", (object) swampLevels);
+		worldLevelHashtable.Add("swamp", swampLevels);
 		string[] mountainLevels;
 		mountainLevels = new[]{"hetro", "hirdles", "nofloortele", "hetro3", "newbcrossfire", "iceman", "platformsjumper2", "hetro4", "jpclimb2", "iciclehop", "darkcqc", "stepping", "tiptoeing", "jpclimb", "platformer", "tolovelyplanet"};
-		((IDictionary) worldLevelHashtable).Add((object) "mountains", (object) mountainLevels);
+		worldLevelHashtable.Add("mountains", mountainLevels);
 	}
 	
 	public static int getLevelIndexInWorld(string w, string l)
 	{
-		if (!RuntimeServices.EqualityOperator(worldLevelHashtable, null) && ((IDictionary) worldLevelHashtable).Contains(w))
+		if (!RuntimeServices.EqualityOperator(worldLevelHashtable, null) && worldLevelHashtable.Contains(w))
 		{
 			// The level lists are held as object, so Length and indexing go through runtime
 			// dispatch instead of typed array access.
-			for (int index = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(((IDictionary) worldLevelHashtable)[(object) w], "Length"))); index += 1)
+			for (int index = 0; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(worldLevelHashtable[w], "Length"))); index += 1)
 			{
-				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(((IDictionary) worldLevelHashtable)[(object) w], string.Empty, new object[]{index}), (object) l))
+				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(worldLevelHashtable[w], string.Empty, new object[]{index}), l))
 				{
 					return index;
 				}
@@ -178,9 +178,9 @@ public class GameManagerScript : MonoBehaviour
 	{
 		// Unlike getLevelIndexInWorld, this has no null check, so it must not be called before
 		// initialize has run.
-		if (((IDictionary) worldLevelHashtable).Contains(w) && i >= 0 && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(((IDictionary) worldLevelHashtable)[(object) w], "Length"))))
+		if (worldLevelHashtable.Contains(w) && i >= 0 && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", i, UnityRuntimeServices.GetProperty(worldLevelHashtable[w], "Length"))))
 		{
-			return RuntimeServices.GetSlice(((IDictionary) worldLevelHashtable)[(object) w], string.Empty, new object[]{i});
+			return RuntimeServices.GetSlice(worldLevelHashtable[w], string.Empty, new object[]{i});
 		}
 		// An empty string marks an unknown world or an out-of-range index.
 		return string.Empty;
@@ -188,43 +188,43 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static object getWorldCompletionStatus(string w)
 	{
-		if (!((IDictionary) worldCompletionHashtable).Contains(w))
+		if (!worldCompletionHashtable.Contains(w))
 		{
-			return (object) 0;
+			return 0;
 		}
-		return ((IDictionary) worldCompletionHashtable)[(object) w];
+		return worldCompletionHashtable[w];
 	}
 	
 	public static int getWorldCompletionCount(string w)
 	{
-		if (!((IDictionary) worldCompletionCountHashtable).Contains(w))
+		if (!worldCompletionCountHashtable.Contains(w))
 		{
 			return 0;
 		}
-		return RuntimeServices.UnboxInt32(((IDictionary) worldCompletionCountHashtable)[(object) w]);
+		return RuntimeServices.UnboxInt32(worldCompletionCountHashtable[w]);
 	}
 	
 	public static object getWorldProgressed(string w)
 	{
-		if (!((IDictionary) worldCompletionCountHashtable).Contains(w))
+		if (!worldCompletionCountHashtable.Contains(w))
 		{
-			return (object) false;
+			return false;
 		}
 		// This reads the completion count that checkWorldCompletion last stored. For example,
 		// village needs 11 completed levels before it counts as progressed.
-		return RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", ((IDictionary) worldCompletionCountHashtable)[(object) w], ((IDictionary) worldProgressCountHashtable)[(object) w]);
+		return RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", worldCompletionCountHashtable[w], worldProgressCountHashtable[w]);
 	}
 	
 	public static object getWorldUnlockString(string w)
 	{
-		if (!((IDictionary) worldCompletionCountHashtable).Contains(w))
+		if (!worldCompletionCountHashtable.Contains(w))
 		{
 			// An unknown world returns the boolean false instead of a string.
-			return (object) false;
+			return false;
 		}
 		// Builds text such as "11/16" for forest. Starting with an empty string makes the
 		// additions join text rather than add numbers.
-		return RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", (object) string.Empty, ((IDictionary) worldCompletionCountHashtable)[(object) w]), (object) "/"), ((IDictionary) worldProgressCountHashtable)[(object) w]);
+		return RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", string.Empty, worldCompletionCountHashtable[w]), "/"), worldProgressCountHashtable[w]);
 	}
 	
 	/// <summary>
@@ -443,7 +443,7 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static float getMouseSensitivity()
 	{
-		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", (float) 20);
+		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", 20);
 		return GameManagerScript.sensitivity;
 	}
 	
@@ -682,26 +682,26 @@ public class GameManagerScript : MonoBehaviour
 		GameManagerScript.steamManager = gameObject.GetComponent("SteamManager");
 		InputScript.Initialize();
 		GameManagerScript.currentWorld = PlayerPrefs.GetString("currentWorld", "city");
-		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", (float) 20);
-		GameManagerScript.slutchSound = (AudioClip)(object) Resources.Load("slutch", typeof(AudioClip));
-		GameManagerScript.unfreezeSound = (AudioClip)(object) Resources.Load("crackle", typeof(AudioClip));
-		GameManagerScript.harpSound = (AudioClip)(object) Resources.Load("harp", typeof(AudioClip));
-		GameManagerScript.sadWhistleSound = (AudioClip)(object) Resources.Load("sadWhistle", typeof(AudioClip));
-		GameManagerScript.menuItemSound = (AudioClip)(object) Resources.Load("menuButton", typeof(AudioClip));
-		GameManagerScript.menuItemBackSound = (AudioClip)(object) Resources.Load("menuButton", typeof(AudioClip));
-		GameManagerScript.paperSound = (AudioClip)(object) Resources.Load("paper", typeof(AudioClip));
-		GameManagerScript.punchSound = (AudioClip)(object) Resources.Load("punch", typeof(AudioClip));
-		GameManagerScript.sizzleSound = (AudioClip)(object) Resources.Load("sizzle", typeof(AudioClip));
-		GameManagerScript.crashSound = (AudioClip)(object) Resources.Load("fruitSplat3", typeof(AudioClip));
-		GameManagerScript.endJingle = (AudioClip)(object) Resources.Load("endJingle", typeof(AudioClip));
-		GameManagerScript.gongSound = (AudioClip)(object) Resources.Load("gong2", typeof(AudioClip));
-		GameManagerScript.storeBellsSound = (AudioClip)(object) Resources.Load("storeBells", typeof(AudioClip));
-		GameManagerScript.magicChimeSound = (AudioClip)(object) Resources.Load("magicChime1", typeof(AudioClip));
-		GameManagerScript.yaySound = (AudioClip)(object) Resources.Load("yay", typeof(AudioClip));
-		GameManagerScript.enterMainMenuSound = (AudioClip)(object) Resources.Load("smallBell", typeof(AudioClip));
+		GameManagerScript.sensitivity = PlayerPrefs.GetFloat("sensitivity", 20);
+		GameManagerScript.slutchSound = (AudioClip) Resources.Load("slutch", typeof(AudioClip));
+		GameManagerScript.unfreezeSound = (AudioClip) Resources.Load("crackle", typeof(AudioClip));
+		GameManagerScript.harpSound = (AudioClip) Resources.Load("harp", typeof(AudioClip));
+		GameManagerScript.sadWhistleSound = (AudioClip) Resources.Load("sadWhistle", typeof(AudioClip));
+		GameManagerScript.menuItemSound = (AudioClip) Resources.Load("menuButton", typeof(AudioClip));
+		GameManagerScript.menuItemBackSound = (AudioClip) Resources.Load("menuButton", typeof(AudioClip));
+		GameManagerScript.paperSound = (AudioClip) Resources.Load("paper", typeof(AudioClip));
+		GameManagerScript.punchSound = (AudioClip) Resources.Load("punch", typeof(AudioClip));
+		GameManagerScript.sizzleSound = (AudioClip) Resources.Load("sizzle", typeof(AudioClip));
+		GameManagerScript.crashSound = (AudioClip) Resources.Load("fruitSplat3", typeof(AudioClip));
+		GameManagerScript.endJingle = (AudioClip) Resources.Load("endJingle", typeof(AudioClip));
+		GameManagerScript.gongSound = (AudioClip) Resources.Load("gong2", typeof(AudioClip));
+		GameManagerScript.storeBellsSound = (AudioClip) Resources.Load("storeBells", typeof(AudioClip));
+		GameManagerScript.magicChimeSound = (AudioClip) Resources.Load("magicChime1", typeof(AudioClip));
+		GameManagerScript.yaySound = (AudioClip) Resources.Load("yay", typeof(AudioClip));
+		GameManagerScript.enterMainMenuSound = (AudioClip) Resources.Load("smallBell", typeof(AudioClip));
 		// One shared 2D source plays every one-shot effect, so muting it silences all of them.
-		GameManagerScript.classAudio = (AudioSource)(object) ((GameObject) gameObject).AddComponent(typeof(AudioSource));
-		GameManagerScript.classAudio.panLevel = (float) 0;
+		GameManagerScript.classAudio = (AudioSource) gameObject.AddComponent(typeof(AudioSource));
+		GameManagerScript.classAudio.panLevel = 0;
 		GameManagerScript.gameMusic = transform.Find("GameMusic").gameObject.GetComponent("GameMusicScript") as GameMusicScript;
 		// -1 is the Unity setting for no frame cap.
 		Application.targetFrameRate = PlayerPrefs.GetInt("targetframerate", -1);
@@ -723,11 +723,11 @@ public class GameManagerScript : MonoBehaviour
 		GameManagerScript.initialize();
 		if (GameManagerScript.developermode)
 		{
-			Debug.Log((object) "GameManager Initialized in DEVELOPWERMODE!!!!!!!!!!!!!!");
+			Debug.Log("GameManager Initialized in DEVELOPWERMODE!!!!!!!!!!!!!!");
 		}
 		else
 		{
-			Debug.Log((object) "GameManager Initialized");
+			Debug.Log("GameManager Initialized");
 		}
 		GameManagerScript.checkWorldCompletion();
 		GameManagerScript.gameInitialized = true;
@@ -739,8 +739,8 @@ public class GameManagerScript : MonoBehaviour
 		// board before the scene loads.
 		UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "SetLB", new object[]{0}, typeof(MonoBehaviour));
 		UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "SetSteamLBWithName", new[]{RuntimeServices.op_Addition("klb-", levelName)}, typeof(MonoBehaviour));
-		GameManagerScript.gameMusic.panVolume((float) 1, (float) 1);
-		Debug.Log((object) RuntimeServices.op_Addition("Loading Level ", levelName));
+		GameManagerScript.gameMusic.panVolume(1, 1);
+		Debug.Log(RuntimeServices.op_Addition("Loading Level ", levelName));
 		GameManagerScript.currentLevelName = levelName;
 		GameManagerScript.playStoreBellsSound();
 		Application.LoadLevel(levelName);
@@ -762,18 +762,18 @@ public class GameManagerScript : MonoBehaviour
 	/// </summary>
 	public static bool gotoNextLevel()
 	{
-		if (((IDictionary) GameManagerScript.worldLevelHashtable).Contains(GameManagerScript.currentWorld))
+		if (GameManagerScript.worldLevelHashtable.Contains(GameManagerScript.currentWorld))
 		{
 			int index = 1;
-			for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"))); index += 1)
+			for (; RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", index, UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], "Length"))); index += 1)
 			{
 				// The loop starts at 1 and compares the entry at index - 1 with the loaded level,
 				// so it finds a current level that has a successor. When the current level is last
 				// in the world, or absent from it, the loop runs to the end and index equals
 				// Length.
-				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], string.Empty, new object[]{index - 1}), (object) Application.loadedLevelName))
+				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], string.Empty, new object[]{index - 1}), Application.loadedLevelName))
 				{
-					object nextLevel = RuntimeServices.GetSlice(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], string.Empty, new object[]{index});
+					object nextLevel = RuntimeServices.GetSlice(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], string.Empty, new object[]{index});
 					if (!(nextLevel is string))
 					{
 						nextLevel = RuntimeServices.Coerce(nextLevel, typeof(string));
@@ -785,12 +785,12 @@ public class GameManagerScript : MonoBehaviour
 			// Once the loop has run out, index is always at least Length, so this branch runs
 			// whenever no successor was loaded. That covers both the last level and a loaded level
 			// that is not in the current world.
-			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", index, UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"))))
+			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThanOrEqual", index, UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], "Length"))))
 			{
 				GameManagerScript.toWorldMenu = true;
 				// Progress is reported in stars out of three per level, for example 45 of 60 for a
 				// 20-level world with 45 stars.
-				UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.currentWorld.ToUpper()), ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.currentWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"), 3)}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.currentWorld.ToUpper()), GameManagerScript.worldStarCountHashtable[GameManagerScript.currentWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], "Length"), 3)}, typeof(MonoBehaviour));
 				// currentWorld moves on before the menu loads, so the menu opens on the next
 				// world. For mountains it stays on mountains.
 				GameManagerScript.currentWorld = GameManagerScript.getNextWorldForWorld(GameManagerScript.currentWorld);
@@ -803,15 +803,15 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static bool gotoPrevLevel()
 	{
-		if (((IDictionary) GameManagerScript.worldLevelHashtable).Contains(GameManagerScript.currentWorld))
+		if (GameManagerScript.worldLevelHashtable.Contains(GameManagerScript.currentWorld))
 		{
 			// The loop stops at index 1, so the first level has no previous level and the method
 			// returns false.
-			for (int index = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], "Length"), 1)); index > 0; index -= 1)
+			for (int index = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], "Length"), 1)); index > 0; index -= 1)
 			{
-				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], string.Empty, new object[]{index}), (object) Application.loadedLevelName))
+				if (RuntimeServices.EqualityOperator(RuntimeServices.GetSlice(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], string.Empty, new object[]{index}), Application.loadedLevelName))
 				{
-					object previousLevel = RuntimeServices.GetSlice(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.currentWorld], string.Empty, new object[]{index - 1});
+					object previousLevel = RuntimeServices.GetSlice(GameManagerScript.worldLevelHashtable[GameManagerScript.currentWorld], string.Empty, new object[]{index - 1});
 					if (!(previousLevel is string))
 					{
 						previousLevel = RuntimeServices.Coerce(previousLevel, typeof(string));
@@ -1027,7 +1027,7 @@ public class GameManagerScript : MonoBehaviour
 		// found a change. When both a new star set and an unlock are found, the unlock's world
 		// wins because it is assigned last.
 		GameManagerScript.celebrateWorld = string.Empty;
-		worldEnumerator = UnityRuntimeServices.GetEnumerator(((IDictionary) GameManagerScript.worldLevelHashtable).Keys);
+		worldEnumerator = UnityRuntimeServices.GetEnumerator(GameManagerScript.worldLevelHashtable.Keys);
 		while (worldEnumerator.MoveNext())
 		{
 			object worldKey = worldEnumerator.Current;
@@ -1042,7 +1042,7 @@ public class GameManagerScript : MonoBehaviour
 			completionMask = 7;
 			completedLevels = 0;
 			starCount = 0;
-			levelEnumerator = UnityRuntimeServices.GetEnumerator(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) world]);
+			levelEnumerator = UnityRuntimeServices.GetEnumerator(GameManagerScript.worldLevelHashtable[world]);
 			UnityRuntimeServices.Update(worldEnumerator, world);
 			while (levelEnumerator.MoveNext())
 			{
@@ -1077,7 +1077,7 @@ public class GameManagerScript : MonoBehaviour
 					completedLevels += 1;
 				}
 			}
-			((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) world] = (object) starCount;
+			GameManagerScript.worldStarCountHashtable[world] = starCount;
 			UnityRuntimeServices.Update(worldEnumerator, world);
 			// On the first call from Start, gameInitialized is still false, so the stored tables
 			// are filled silently and nothing is celebrated. Later calls compare the fresh figures
@@ -1087,41 +1087,41 @@ public class GameManagerScript : MonoBehaviour
 				// The stored mask differs from the new one only when the set of stars held on
 				// every level changed since the last check. The stored value is updated further
 				// down, so this comparison must run before that write.
-				if (!RuntimeServices.EqualityOperator(((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) world], completionMask))
+				if (!RuntimeServices.EqualityOperator(GameManagerScript.worldCompletionHashtable[world], completionMask))
 				{
 					GameManagerScript.celebrateWorld = world;
 					UnityRuntimeServices.Update(worldEnumerator, world);
-					Debug.Log((object) RuntimeServices.op_Addition("Star Earned : ", GameManagerScript.celebrateWorld));
-					UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.celebrateWorld.ToUpper()), ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) GameManagerScript.celebrateWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) GameManagerScript.celebrateWorld], "Length"), 3)}, typeof(MonoBehaviour));
+					Debug.Log(RuntimeServices.op_Addition("Star Earned : ", GameManagerScript.celebrateWorld));
+					UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "IndicateAchievementProgress", new object[]{RuntimeServices.op_Addition("ACH_", GameManagerScript.celebrateWorld.ToUpper()), GameManagerScript.worldStarCountHashtable[GameManagerScript.celebrateWorld], RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[GameManagerScript.celebrateWorld], "Length"), 3)}, typeof(MonoBehaviour));
 				}
 				// A world unlock is celebrated once, on the call where the completed count first
 				// reaches the world's progress count. For example, with city at 11, going from 10
 				// to 11 completed levels fires this, and later calls see 11 stored and skip it.
-				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", ((IDictionary) GameManagerScript.worldCompletionCountHashtable)[(object) world], ((IDictionary) GameManagerScript.worldProgressCountHashtable)[(object) world])) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", ((IDictionary) GameManagerScript.worldProgressCountHashtable)[(object) world], completedLevels)))
+				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", GameManagerScript.worldCompletionCountHashtable[world], GameManagerScript.worldProgressCountHashtable[world])) && RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", GameManagerScript.worldProgressCountHashtable[world], completedLevels)))
 				{
 					// The unlock celebrates the next world, not the one just played. For
 					// mountains, getNextWorldForWorld returns mountains itself.
 					GameManagerScript.celebrateWorld = GameManagerScript.getNextWorldForWorld(world);
 					UnityRuntimeServices.Update(worldEnumerator, world);
-					Debug.Log((object) RuntimeServices.op_Addition("World unlocked : ", GameManagerScript.celebrateWorld));
+					Debug.Log(RuntimeServices.op_Addition("World unlocked : ", GameManagerScript.celebrateWorld));
 				}
 			}
-			((IDictionary) GameManagerScript.worldCompletionCountHashtable)[(object) world] = (object) completedLevels;
+			GameManagerScript.worldCompletionCountHashtable[world] = completedLevels;
 			UnityRuntimeServices.Update(worldEnumerator, world);
-			((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) world] = (object) completionMask;
+			GameManagerScript.worldCompletionHashtable[world] = completionMask;
 			UnityRuntimeServices.Update(worldEnumerator, world);
 		}
 		// The five worlds are passed in the fixed order city, village, forest, swamp, mountains,
 		// not in hashtable order.
-		UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "SetWorldStats", new object[]{((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) "city"], ((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) "village"], ((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) "forest"], ((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) "swamp"], ((IDictionary) GameManagerScript.worldCompletionHashtable)[(object) "mountains"]}, typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "SetWorldStats", new object[]{GameManagerScript.worldCompletionHashtable["city"], GameManagerScript.worldCompletionHashtable["village"], GameManagerScript.worldCompletionHashtable["forest"], GameManagerScript.worldCompletionHashtable["swamp"], GameManagerScript.worldCompletionHashtable["mountains"]}, typeof(MonoBehaviour));
 		string[] statWorlds = new[]{"city", "village", "forest", "swamp", "mountains"};
 		object[] starPercentages = new object[statWorlds.Length];
 		for (int index = 0; index < statWorlds.Length; index += 1)
 		{
 			// 100f makes the division below floating point. With 20 city levels and 30 stars this
 			// gives 3000 / 60 = 50 percent.
-			object stars = RuntimeServices.InvokeBinaryOperator("op_Multiply", 100f, ((IDictionary) GameManagerScript.worldStarCountHashtable)[(object) statWorlds[index]]);
-			object maxStars = RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(((IDictionary) GameManagerScript.worldLevelHashtable)[(object) statWorlds[index]], "Length"), 3);
+			object stars = RuntimeServices.InvokeBinaryOperator("op_Multiply", 100f, GameManagerScript.worldStarCountHashtable[statWorlds[index]]);
+			object maxStars = RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(GameManagerScript.worldLevelHashtable[statWorlds[index]], "Length"), 3);
 			starPercentages[index] = RuntimeServices.InvokeBinaryOperator("op_Division", stars, maxStars);
 		}
 		UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "SetWorldStars", starPercentages, typeof(MonoBehaviour));
@@ -1135,11 +1135,11 @@ public class GameManagerScript : MonoBehaviour
 	{
 		if (!(GameManagerScript.created))
 		{
-			UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 			GameManagerScript.created = true;
 			return;
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 	
 	public virtual void Main()
