@@ -120,7 +120,6 @@ public class GameManagerScript : MonoBehaviour
 		worldCompletionHashtable.Add("swamp", 0);
 		worldCompletionHashtable.Add("mountains", 0);
 		worldProgressCountHashtable = new Hashtable();
-		worldProgressCountHashtable = new Hashtable();
 		worldProgressCountHashtable.Add("city", 11);
 		worldProgressCountHashtable.Add("village", 11);
 		worldProgressCountHashtable.Add("forest", 16);
@@ -138,20 +137,15 @@ public class GameManagerScript : MonoBehaviour
 		worldStarCountHashtable.Add("forest", 0);
 		worldStarCountHashtable.Add("swamp", 0);
 		worldStarCountHashtable.Add("mountains", 0);
-		string[] cityLevels;
-		cityLevels = new[]{"jumping", "shooting", "straightshooting", "twotier", "corridors", "strafeshooting", "roomclear", "twovertical", "balcony", "newgarden", "tight", "newfishmarket", "restaurant", "crawlyway", "tootight", "citysteps", "newcatwalk", "spiraldrop1", "hotel", "thewaydown"};
+		string[] cityLevels = new[]{"jumping", "shooting", "straightshooting", "twotier", "corridors", "strafeshooting", "roomclear", "twovertical", "balcony", "newgarden", "tight", "newfishmarket", "restaurant", "crawlyway", "tootight", "citysteps", "newcatwalk", "spiraldrop1", "hotel", "thewaydown"};
 		worldLevelHashtable.Add("city", cityLevels);
-		string[] villageLevels;
-		villageLevels = new[]{"jumpad", "choice", "elevation", "fork1", "jumptest", "bombsquad", "fork2", "trip1", "eitherside", "platformer1", "vantagepoint", "fork3", "oneeighty", "bounce", "pingpong", "smallgallery", "straighthop", "plato", "reversi1", "verticalchase"};
+		string[] villageLevels = new[]{"jumpad", "choice", "elevation", "fork1", "jumptest", "bombsquad", "fork2", "trip1", "eitherside", "platformer1", "vantagepoint", "fork3", "oneeighty", "bounce", "pingpong", "smallgallery", "straighthop", "plato", "reversi1", "verticalchase"};
 		worldLevelHashtable.Add("village", villageLevels);
-		string[] forestLevels;
-		forestLevels = new[]{"torpedointro", "forestintro", "mountain", "uturn", "deepdrop", "thepass", "passage", "reversi", "gallery2", "dirty", "forestjump", "forestdrop", "bungee", "homingfield", "courtyard", "ninefire", "hominggame", "hominggallery", "mustparryhard", "tightrun", "heliintro", "juggling"};
+		string[] forestLevels = new[]{"torpedointro", "forestintro", "mountain", "uturn", "deepdrop", "thepass", "passage", "reversi", "gallery2", "dirty", "forestjump", "forestdrop", "bungee", "homingfield", "courtyard", "ninefire", "hominggame", "hominggallery", "mustparryhard", "tightrun", "heliintro", "juggling"};
 		worldLevelHashtable.Add("forest", forestLevels);
-		string[] swampLevels;
-		swampLevels = new[]{"portals", "stareintro", "sidedrop", "darktight", "spiraldrop2", "catwalk2", "darkbalcony", "darkpassage", "darkhotel", "eighttier", "darkmountain", "dribble", "cliffhanger", "cliffhanger2", "distract", "darkfishmarket", "straightfire", "graph", "bridged2", "bringtherain", "darkreversi", "bridged"};
+		string[] swampLevels = new[]{"portals", "stareintro", "sidedrop", "darktight", "spiraldrop2", "catwalk2", "darkbalcony", "darkpassage", "darkhotel", "eighttier", "darkmountain", "dribble", "cliffhanger", "cliffhanger2", "distract", "darkfishmarket", "straightfire", "graph", "bridged2", "bringtherain", "darkreversi", "bridged"};
 		worldLevelHashtable.Add("swamp", swampLevels);
-		string[] mountainLevels;
-		mountainLevels = new[]{"hetro", "hirdles", "nofloortele", "hetro3", "newbcrossfire", "iceman", "platformsjumper2", "hetro4", "jpclimb2", "iciclehop", "darkcqc", "stepping", "tiptoeing", "jpclimb", "platformer", "tolovelyplanet"};
+		string[] mountainLevels = new[]{"hetro", "hirdles", "nofloortele", "hetro3", "newbcrossfire", "iceman", "platformsjumper2", "hetro4", "jpclimb2", "iciclehop", "darkcqc", "stepping", "tiptoeing", "jpclimb", "platformer", "tolovelyplanet"};
 		worldLevelHashtable.Add("mountains", mountainLevels);
 	}
 	
@@ -233,27 +227,24 @@ public class GameManagerScript : MonoBehaviour
 	/// </summary>
 	public static int getWorldIndexFromWorld(string w)
 	{
-		int index;
-		index = 0;
-		string world;
-		world = w;
-		if (world == "city")
+		int index = 0;
+		if (w == "city")
 		{
 			index = 0;
 		}
-		else if (world == "village")
+		else if (w == "village")
 		{
 			index = 1;
 		}
-		else if (world == "forest")
+		else if (w == "forest")
 		{
 			index = 2;
 		}
-		else if (world == "swamp")
+		else if (w == "swamp")
 		{
 			index = 3;
 		}
-		else if (world == "mountains")
+		else if (w == "mountains")
 		{
 			index = 4;
 		}
@@ -266,11 +257,8 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static bool isValidWorldName(string w)
 	{
-		bool valid;
-		valid = false;
-		string world;
-		world = w;
-		if (world == "city" || world == "village" || world == "forest" || world == "swamp" || world == "mountains")
+		bool valid = false;
+		if (w == "city" || w == "village" || w == "forest" || w == "swamp" || w == "mountains")
 		{
 			valid = true;
 		}
@@ -282,25 +270,23 @@ public class GameManagerScript : MonoBehaviour
 	/// </summary>
 	public static string getWorldFromWorldIndex(int w)
 	{
-		int index;
-		index = w;
-		if (index == 0)
+		if (w == 0)
 		{
 			return "city";
 		}
-		else if (index == 1)
+		else if (w == 1)
 		{
 			return "village";
 		}
-		else if (index == 2)
+		else if (w == 2)
 		{
 			return "forest";
 		}
-		else if (index == 3)
+		else if (w == 3)
 		{
 			return "swamp";
 		}
-		else if (index == 4)
+		else if (w == 4)
 		{
 			return "mountains";
 		}
@@ -502,8 +488,7 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static string getLBText()
 	{
-		object text;
-		text = UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "GetLBText", new object[]{}, typeof(MonoBehaviour));
+		object text = UnityRuntimeServices.Invoke(GameManagerScript.steamManager, "GetLBText", new object[]{}, typeof(MonoBehaviour));
 		if (!(text is string))
 		{
 			text = RuntimeServices.Coerce(text, typeof(string));
@@ -521,10 +506,8 @@ public class GameManagerScript : MonoBehaviour
 	
 	public static string getLBName()
 	{
-		string name;
-		object currentLB;
-		name = "Error";
-		currentLB = UnityRuntimeServices.GetProperty(GameManagerScript.steamManager, "currentLB");
+		string name = "Error";
+		object currentLB = UnityRuntimeServices.GetProperty(GameManagerScript.steamManager, "currentLB");
 		// Any value other than 0, 1 or 2 leaves the name as "Error".
 		if (RuntimeServices.EqualityOperator(currentLB, 0))
 		{
@@ -556,9 +539,7 @@ public class GameManagerScript : MonoBehaviour
 		// The saved value is written from the mute state after the toggle, so 1 means sound on and
 		// 0 means muted. Start reads it back with the same meaning.
 		GameManagerScript.classAudio.mute = !GameManagerScript.classAudio.mute;
-		string key;
 		int value;
-		key = "sfx";
 		if (GameManagerScript.classAudio.mute)
 		{
 			value = 0;
@@ -567,7 +548,7 @@ public class GameManagerScript : MonoBehaviour
 		{
 			value = 1;
 		}
-		PlayerPrefs.SetInt(key, value);
+		PlayerPrefs.SetInt("sfx", value);
 	}
 	
 	public static int getDataForLevel(string s)
@@ -592,8 +573,7 @@ public class GameManagerScript : MonoBehaviour
 		{
 			if (s == "GUNPART2" || s == "GUNPART3" || s == "GUNPART4" || s == "GUNPART5")
 			{
-				int gunPartCount;
-				gunPartCount = 0;
+				int gunPartCount = 0;
 				if (RuntimeServices.ToBool(GameManagerScript.getSecretUnlocked("GUNPART2")))
 				{
 					gunPartCount += 1;
@@ -707,9 +687,7 @@ public class GameManagerScript : MonoBehaviour
 		Application.targetFrameRate = PlayerPrefs.GetInt("targetframerate", -1);
 		QualitySettings.vSyncCount = PlayerPrefs.GetInt("vsync", 1);
 		QualitySettings.antiAliasing = PlayerPrefs.GetInt("aa", 8);
-		AudioSource sfxSource;
 		int muted;
-		sfxSource = GameManagerScript.classAudio;
 		if (PlayerPrefs.GetInt("sfx", 1) > 0)
 		{
 			muted = 0;
@@ -718,7 +696,7 @@ public class GameManagerScript : MonoBehaviour
 		{
 			muted = 1;
 		}
-		sfxSource.mute = muted != 0;
+		GameManagerScript.classAudio.mute = muted != 0;
 		GameManagerScript.currentControlPreset = (ControlPreset) PlayerPrefs.GetInt("inputconfig", 0);
 		GameManagerScript.initialize();
 		if (GameManagerScript.developermode)
@@ -827,21 +805,19 @@ public class GameManagerScript : MonoBehaviour
 	public static string getNextWorldForWorld(string w)
 	{
 		string nextWorld;
-		string world;
-		world = w;
-		if (world == "city")
+		if (w == "city")
 		{
 			nextWorld = "village";
 		}
-		else if (world == "village")
+		else if (w == "village")
 		{
 			nextWorld = "forest";
 		}
-		else if (world == "forest")
+		else if (w == "forest")
 		{
 			nextWorld = "swamp";
 		}
-		else if (world == "swamp")
+		else if (w == "swamp")
 		{
 			nextWorld = "mountains";
 		}
@@ -886,8 +862,7 @@ public class GameManagerScript : MonoBehaviour
 		{
 			GameManagerScript.awardAchievement("ACH_GUNPART");
 		}
-		int secretCount;
-		secretCount = 0;
+		int secretCount = 0;
 		if (RuntimeServices.ToBool(GameManagerScript.getSecretUnlocked("GUNPART2")))
 		{
 			secretCount += 1;
