@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Text;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object=UnityEngine.Object;
 
 [Serializable]
 public class OptionsMenuScript : MonoBehaviour {
@@ -193,9 +191,8 @@ public class OptionsMenuScript : MonoBehaviour {
 	/// back to.
 	/// </summary>
 	public virtual void  toggleWindowedMode (  )  {
-		bool val = true;
 		GameManagerScript.playMenuItemSound();
-		if (Screen.fullScreen == val)
+		if (Screen.fullScreen)
 			{
 				windowedText.text = "fullscreen";
 			}
@@ -440,7 +437,6 @@ public class OptionsMenuScript : MonoBehaviour {
 	/// while the credits are closed.
 	/// </summary>
 	public virtual void  Update (  )  {
-		bool val = true;
 		// The click flags last a single frame and are cleared first so each frame starts clean.
 		joyClickUp = (joyClickDown = (joyClickLeft = (joyClickRight = false)));
 		if (GameManagerScript.currentControlPreset == ControlPreset.CONTROLLER)
@@ -507,7 +503,7 @@ public class OptionsMenuScript : MonoBehaviour {
 							}
 					}
 			}
-		if (setKeysObject.activeSelf == val && !InputScript.IsRebinding())
+		if (setKeysObject.activeSelf && !InputScript.IsRebinding())
 			{
 				if (Input.GetKeyUp(KeyCode.F1))
 					{

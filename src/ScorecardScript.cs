@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using Object=UnityEngine.Object;
 
 [Serializable]
 public class ScorecardScript : MonoBehaviour {
@@ -71,8 +69,7 @@ public class ScorecardScript : MonoBehaviour {
 			{
 				return ;
 			}
-		int wr = -1;
-		wr = GameManagerScript.getLBWorldRecord();
+		int wr = GameManagerScript.getLBWorldRecord();
 		if (wr > -1)
 			{
 				worldRecordLoaded = true;
